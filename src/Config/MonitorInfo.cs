@@ -1,0 +1,71 @@
+using System.Drawing;
+using GallaTor.Windows;
+
+namespace GallaTor.Config
+{
+	/// <summary>
+	/// Class pour récupérer les infos sur les monitor
+	/// </summary>
+	public static class MonitorInfo
+	{
+		/// <summary>
+		/// Ratio pour les écrans zoomés
+		/// </summary>
+		public static float ScreenScalingFactor // 1.25 = 125%
+		{
+			get
+			{
+				Graphics g = Graphics.FromHwnd(System.IntPtr.Zero);
+				System.IntPtr desktop = g.GetHdc();
+
+				int LogicalScreenHeight = SafeNativeMethods.GetDeviceCaps(desktop, Win32.DeviceCap.VERTRES);
+				int PhysicalScreenHeight = SafeNativeMethods.GetDeviceCaps(desktop, Win32.DeviceCap.DESKTOPVERTRES);
+
+				// The factor is the physical height over the logical height. For example, 1350
+				// physical over 1080 logical gives 1.25. If the logical height were 0, the float
+				// division would give Infinity rather than throw.
+				float ScreenScalingFactor = (float)PhysicalScreenHeight / (float)LogicalScreenHeight;
+
+				return ScreenScalingFactor;
+			}
+		}
+
+		/// <summary>
+		/// Résolution réelle physique
+		/// </summary>
+		public static Size PhysicalScreenSize
+		{
+			get
+			{
+				Graphics g = Graphics.FromHwnd(System.IntPtr.Zero);
+				System.IntPtr desktop = g.GetHdc();
+
+				// The DESKTOP* capabilities give the real pixel count, not the value scaled by the
+				// logical resolution.
+				int PhysicalScreenWidth = SafeNativeMethods.GetDeviceCaps(desktop, Win32.DeviceCap.DESKTOPHORZRES);
+				int PhysicalScreenHeight = SafeNativeMethods.GetDeviceCaps(desktop, Win32.DeviceCap.DESKTOPVERTRES);
+
+				return new Size(PhysicalScreenWidth, PhysicalScreenHeight);
+			}
+		}
+
+		/// <summary>
+		/// Résolution logique
+		/// </summary>
+		public static Size LogicalScreenSize
+		{
+			get
+			{
+				Graphics g = Graphics.FromHwnd(System.IntPtr.Zero);
+				System.IntPtr desktop = g.GetHdc();
+
+				// HORZRES and VERTRES give the logical resolution that ScreenScalingFactor divides
+				// by.
+				int LogicalScreenWidth = SafeNativeMethods.GetDeviceCaps(desktop, Win32.DeviceCap.HORZRES);
+				int LogicalScreenHeight = SafeNativeMethods.GetDeviceCaps(desktop, Win32.DeviceCap.VERTRES);
+
+				return new Size(LogicalScreenWidth, LogicalScreenHeight);
+			}
+		}
+	}
+}
