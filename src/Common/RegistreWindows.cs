@@ -23,8 +23,8 @@ namespace GallaTor.Common
 
         #region Methodes Statiques
         /// <summary>
-        /// Compares names exactly with ordinal, case-sensitive comparison, although registry names
-        /// are case-insensitive. A null subKeyName matches only an empty name.
+        /// Compares names ignoring case, as registry names are case-insensitive. A null subKeyName
+        /// matches only an empty name.
         /// </summary>
         public static bool CheckExistsSubKey(RegistryHive regHive, string regKeyName, string subKeyName)
         {
@@ -44,7 +44,7 @@ namespace GallaTor.Common
                     // Je cherche la bonne section: 
                     foreach (string strNomSection in regKey.GetSubKeyNames())
                     {
-                        if ((strNomSection ?? string.Empty) != (subKeyName ?? string.Empty)) continue;
+                        if (!string.Equals(strNomSection ?? string.Empty, subKeyName ?? string.Empty, StringComparison.OrdinalIgnoreCase)) continue;
                         bResult = true;
                         break;
                     }

@@ -159,6 +159,8 @@ public sealed class WindowsFont
             p.WaitForExit();
         }
 
+        // Refreshed so that the script written since the check above is seen and deleted.
+        bf.Refresh();
         if (bf.Exists)
         {
             s_FileSystem.File.Delete(bf.FullName);
@@ -263,6 +265,8 @@ public sealed class WindowsFont
             p.WaitForExit();
         }
 
+        // Refreshed so that the script written since the check above is seen and deleted.
+        bf.Refresh();
         if (bf.Exists)
         {
             s_FileSystem.File.Delete(bf.FullName);
