@@ -248,7 +248,7 @@ namespace GallaTor.Common
             try
             {
                 // On récupère la valeur
-                objRegReponse = Registry.GetValue(sCheminOption, sCodeOption, string.Empty);
+                objRegReponse = Registry.GetValue(sCheminOption, sCodeOption, null);
             }
             catch (System.IO.IOException)
             {
