@@ -203,7 +203,9 @@ namespace GallaTor.Common
 
             try
             {
-                return Registry.GetValue(sCheminOption, sCodeOption, sValeurParDefaut);
+                // GetValue returns null when the section key itself is missing, so the default is
+                // applied then too.
+                return Registry.GetValue(sCheminOption, sCodeOption, sValeurParDefaut) ?? sValeurParDefaut;
             }
             catch (System.IO.IOException)
             {
