@@ -15,11 +15,12 @@ namespace GallaTor.Config
 		{
 			get
 			{
-				Graphics g = Graphics.FromHwnd(System.IntPtr.Zero);
+				using Graphics g = Graphics.FromHwnd(System.IntPtr.Zero);
 				System.IntPtr desktop = g.GetHdc();
 
 				int LogicalScreenHeight = SafeNativeMethods.GetDeviceCaps(desktop, Win32.DeviceCap.VERTRES);
 				int PhysicalScreenHeight = SafeNativeMethods.GetDeviceCaps(desktop, Win32.DeviceCap.DESKTOPVERTRES);
+				g.ReleaseHdc(desktop);
 
 				// The factor is the physical height over the logical height. For example, 1350
 				// physical over 1080 logical gives 1.25. If the logical height were 0, the float
@@ -37,13 +38,14 @@ namespace GallaTor.Config
 		{
 			get
 			{
-				Graphics g = Graphics.FromHwnd(System.IntPtr.Zero);
+				using Graphics g = Graphics.FromHwnd(System.IntPtr.Zero);
 				System.IntPtr desktop = g.GetHdc();
 
 				// The DESKTOP* capabilities give the real pixel count, not the value scaled by the
 				// logical resolution.
 				int PhysicalScreenWidth = SafeNativeMethods.GetDeviceCaps(desktop, Win32.DeviceCap.DESKTOPHORZRES);
 				int PhysicalScreenHeight = SafeNativeMethods.GetDeviceCaps(desktop, Win32.DeviceCap.DESKTOPVERTRES);
+				g.ReleaseHdc(desktop);
 
 				return new Size(PhysicalScreenWidth, PhysicalScreenHeight);
 			}
@@ -56,13 +58,14 @@ namespace GallaTor.Config
 		{
 			get
 			{
-				Graphics g = Graphics.FromHwnd(System.IntPtr.Zero);
+				using Graphics g = Graphics.FromHwnd(System.IntPtr.Zero);
 				System.IntPtr desktop = g.GetHdc();
 
 				// HORZRES and VERTRES give the logical resolution that ScreenScalingFactor divides
 				// by.
 				int LogicalScreenWidth = SafeNativeMethods.GetDeviceCaps(desktop, Win32.DeviceCap.HORZRES);
 				int LogicalScreenHeight = SafeNativeMethods.GetDeviceCaps(desktop, Win32.DeviceCap.VERTRES);
+				g.ReleaseHdc(desktop);
 
 				return new Size(LogicalScreenWidth, LogicalScreenHeight);
 			}
