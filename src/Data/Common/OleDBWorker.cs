@@ -34,11 +34,11 @@ namespace GallaTor.Data.Common
 		/// <summary>
 		/// Créer une connexion à la base de donnée
 		/// </summary>
-		public System.Data.OleDb.OleDbConnection Connexion
+		public OleDbConnection Connexion
 		{
 			// Each read returns a new, unopened connection built from the current ChaineConnexion.
 			// The caller owns it and must dispose it.
-			get { return new System.Data.OleDb.OleDbConnection(this.ChaineConnexion); }
+			get { return new OleDbConnection(this.ChaineConnexion); }
 		}
 		#endregion
 
@@ -504,7 +504,7 @@ namespace GallaTor.Data.Common
 		/// <param name="e"></param>
 		protected sealed override void OnDBConnectionNeeded(DBConnectionInitializationEventArgs e)
 		{
-			ArgumentNullException.ThrowIfNull(e, nameof(e));
+			ArgumentNullException.ThrowIfNull(e);
 
 			e.Connection = new OleDbConnection(e.ConnectionString);
 		}
@@ -515,7 +515,7 @@ namespace GallaTor.Data.Common
 		/// <param name="e"></param>
 		protected sealed override void OnDBDataAdapterNeeded(DBDataAdapterInitializationEventArgs e)
 		{
-			ArgumentNullException.ThrowIfNull(e, nameof(e));
+			ArgumentNullException.ThrowIfNull(e);
 
 			e.DataAdapter = new OleDbDataAdapter();
 		}
@@ -532,7 +532,7 @@ namespace GallaTor.Data.Common
 			// parser below always receives text.
 			if (string.IsNullOrEmpty(sChaineConnexion))
 			{
-				throw new ArgumentNullException("sChaineConnexion");
+				throw new ArgumentNullException(nameof(sChaineConnexion));
 			}
 
 			this.Local_ProcessConnectionString(sChaineConnexion);
@@ -546,47 +546,47 @@ namespace GallaTor.Data.Common
 		{
 			Dictionary<string, string> dico = sChaineConnexion.ParseConnectionString();
 
-			string sDummy;
+			string sValeur;
 
 			// Provider
-			if (dico.TryGetValue("Provider", out sDummy))
+			if (dico.TryGetValue("Provider", out sValeur))
 			{
-				this.Provider = sDummy;
+				this.Provider = sValeur;
 				dico.Remove("Provider");
 			}
 			else this.Provider = string.Empty;
 
 			// User id
-			if (dico.TryGetValue("User", out sDummy))
+			if (dico.TryGetValue("User", out sValeur))
 			{
-				base.SetUser(sDummy);
+				base.SetUser(sValeur);
 				dico.Remove("User");
 			}
 			else base.SetUser(string.Empty);
 			// User id
-			if (dico.TryGetValue("User Id", out sDummy))
+			if (dico.TryGetValue("User Id", out sValeur))
 			{
-				base.SetUser(sDummy);
+				base.SetUser(sValeur);
 				dico.Remove("User Id");
 			}
 			// Password
-			if (dico.TryGetValue("Pwd", out sDummy))
+			if (dico.TryGetValue("Pwd", out sValeur))
 			{
-				base.SetPassword(sDummy);
+				base.SetPassword(sValeur);
 				dico.Remove("Pwd");
 			}
 			else base.SetPassword(string.Empty);
 			// Password
-			if (dico.TryGetValue("Password", out sDummy))
+			if (dico.TryGetValue("Password", out sValeur))
 			{
-				base.SetPassword(sDummy);
+				base.SetPassword(sValeur);
 				dico.Remove("Password");
 			}
 
 			// DataSource
-			if (dico.TryGetValue("Data Source", out sDummy))
+			if (dico.TryGetValue("Data Source", out sValeur))
 			{
-				this.DataSource = sDummy;
+				this.DataSource = sValeur;
 				dico.Remove("Data Source");
 			}
 			else this.DataSource = string.Empty;
