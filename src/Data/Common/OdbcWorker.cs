@@ -442,8 +442,7 @@ public abstract class OdbcWorker : DBWorker
             // Uid is read first and User second, and both go through SetUser. When both keys are
             // present, the User value overwrites the Uid value. For example, "Uid=a;User=b" leaves
             // the user set to "b". Keep this order if User must win.
-            var bOk = dictionary.TryGetValue("Uid", out var sUid);
-            if (bOk)
+            if (dictionary.TryGetValue("Uid", out var sUid))
             {
                 // Only Uid was found so far, so this is the user unless a User key follows.
                 SetUser(sUid);
@@ -453,8 +452,7 @@ public abstract class OdbcWorker : DBWorker
                 dictionary.Remove("Uid");
             }
             // This lookup runs whether or not Uid was found, which is what lets User override Uid.
-            bOk = dictionary.TryGetValue("User", out var user);
-            if (bOk)
+            if (dictionary.TryGetValue("User", out var user))
             {
                 // Both keys have been removed by this point, so neither can reappear in
                 // ComplementChaineConnexion as a second user setting.
