@@ -25,9 +25,7 @@ namespace GallaTor.Config
 				// The factor is the physical height over the logical height. For example, 1350
 				// physical over 1080 logical gives 1.25. If the logical height were 0, the float
 				// division would give Infinity rather than throw.
-				float ScreenScalingFactor = (float)PhysicalScreenHeight / (float)LogicalScreenHeight;
-
-				return ScreenScalingFactor;
+				return (float)PhysicalScreenHeight / LogicalScreenHeight;
 			}
 		}
 
