@@ -60,7 +60,7 @@ public sealed class WindowsFont
     {
         // Exact, case-sensitive match on the family name; a null name is compared as an empty
         // string.
-        IEnumerable<string> found = InstalledFonts.Cast<string>().Where(fo => (fo.ToString() ?? string.Empty) == (fontFamilyName ?? string.Empty));
+        IEnumerable<string> found = InstalledFonts.Cast<string>().Where(fo => fo == (fontFamilyName ?? string.Empty));
 
         return found.Any();
     }
@@ -287,10 +287,10 @@ public sealed class WindowsFont
         if (success)
         {
             // Looks up the stored entry so the exact string held in the list is removed.
-            string fo2 = GetFont(fontFamilyName);
-            if (!string.IsNullOrEmpty(fo2))
+            string installedName = GetFont(fontFamilyName);
+            if (!string.IsNullOrEmpty(installedName))
             {
-                InstalledFonts.Remove(fo2);
+                InstalledFonts.Remove(installedName);
             }
 
             _ = UI.Core.PromptUser.MessageInformation(CB_Common.WindowsFont_RemoveFont_Titel, CB_Common.WindowsFont_RemoveFont_Success);
@@ -303,9 +303,8 @@ public sealed class WindowsFont
 
     private static string GetFont(string fontFamilyName)
     {
-        IEnumerable<string> found = InstalledFonts.Cast<string>().Where(fo => (fo.ToString() ?? string.Empty) == (fontFamilyName ?? string.Empty));
-        string? fo = found.FirstOrDefault();
-        return fo is null ? string.Empty : fo.ToString();
+        IEnumerable<string> found = InstalledFonts.Cast<string>().Where(fo => fo == (fontFamilyName ?? string.Empty));
+        return found.FirstOrDefault() ?? string.Empty;
     }
 
     /// <summary>
